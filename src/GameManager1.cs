@@ -14,8 +14,7 @@ public class GameManager1 : MonoBehaviour {
 			isMusicMute=false;
 		}
 		
-		// This reads the "Audio" key; the settings screen and AudioPause use "Sound".
-		if(PlayerPrefs.GetString("Audio","no")=="yes")
+		if(PlayerPrefs.GetString("Sound","no")=="yes")
 		{
 			isSoundMute=true;
 		}else{

@@ -196,7 +196,7 @@ public Texture2D pause_bg;
 			GUI.DrawTexture(remain_time_bgR,remain_time_bg);	
 			
 			// Shown as mm:ss. For example, 125 seconds displays "02:05".
-			GUI.Label(remaining_timeR, ((int)time_remaining/60).ToString("00") + ":" + ((time_remaining%60)).ToString("00"),skin.customStyles[1]);
+			GUI.Label(remaining_timeR, ((int)time_remaining/60).ToString("00") + ":" + ((int)time_remaining%60).ToString("00"),skin.customStyles[1]);
 			
 			
 			}
@@ -472,8 +472,8 @@ GameObject ads_obj;
 	public void show_ads()
 	{
 		// Without DontRequireReceiver, Unity logs an error if nothing on ads_obj handles
-		// distribute_ads.
+		// ShowInterstitial.
 		if(ads_obj != null)
-		ads_obj.SendMessage("distribute_ads");
+		ads_obj.SendMessage("ShowInterstitial");
 	}
 }

@@ -493,7 +493,7 @@ public void get_playerprefs_value()
 	{
 		if(ads_obj!=null)
 		{
-			ads_obj.SendMessage("distribute_ads");
+			ads_obj.SendMessage("ShowInterstitial");
 		}
 	}
 }//End of Class
