@@ -101,12 +101,20 @@ public class Session
 	/// </summary>
 	void press(string name)
 	{
-		var handlers = find<MonoBehaviour>().Select(mb => (mb, method: mb.GetType().GetMethod(name, Type.EmptyTypes))).Where(h => h.method != null).ToList();
-		if (handlers.Count == 0)
+		var pressed = find<MonoBehaviour>().SelectMany(mb => handlers(mb).Where(m => m.Name == name).Select(m => (mb, m))).ToList();
+		if (pressed.Count == 0)
 			output.WriteLine("nothing to press: " + name);
-		foreach (var h in handlers)
-			h.method.Invoke(h.mb, null);
+		foreach (var (mb, m) in pressed)
+			m.Invoke(mb, null);
 		frames(25);
+	}
+
+	/// <summary>
+	/// The handlers that the UI's buttons call, named onclick_.
+	/// </summary>
+	static MethodInfo[] handlers(MonoBehaviour mb)
+	{
+		return mb.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).Where(m => m.Name.StartsWith("onclick_")).ToArray();
 	}
 
 	public void show()
@@ -119,12 +127,8 @@ public class Session
 			Rect r = t.pixelInset;
 			output.WriteLine("guitexture " + t.gameObject.name + " (" + t.texture.name + ") " + rect(new Rect(r.x, Screen.height - r.y - r.height, r.width, r.height)));
 		}
-		foreach (MonoBehaviour mb in find<MonoBehaviour>())
-		{
-			var handlers = mb.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).Where(m => m.Name.StartsWith("onclick_"));
-			if (handlers.Any())
-				output.WriteLine("panel " + mb.gameObject.name + ": " + string.Join(" | ", handlers.Select(m => "press " + m.Name)));
-		}
+		foreach (MonoBehaviour mb in find<MonoBehaviour>().Where(mb => handlers(mb).Any()))
+			output.WriteLine("panel " + mb.gameObject.name + ": " + string.Join(" | ", handlers(mb).Select(m => "press " + m.Name)));
 		foreach (AudioSource a in find<AudioSource>())
 			output.WriteLine("audio " + a.gameObject.name + (a.mute ? " muted" : " on") + ", played " + a.plays);
 		if (!find<MouseLook>().Any())
@@ -138,7 +142,7 @@ public class Session
 			Vector3 to = b.position + b.rotation * biker.GetComponent<BoxCollider>().center - cam.position;
 			float right = (yaw(to) - yaw(ahead) + 540) % 360 - 180;
 			output.WriteLine(string.Format(CultureInfo.InvariantCulture, "biker x {0:0.0} z {1:0.0} heading {2}: {3:0.0} right, {4:0.0} up of the crosshair",
-				b.position.x, b.position.z, biker.is_straight ? "+x" : "-x", right, pitch(to) - pitch(ahead)));
+				b.position.x, b.position.z, biker.is_straight ? "+x" : "-x", right, Math.Round(pitch(to) - pitch(ahead), 1) + 0.0));
 		}
 	}
 

@@ -10,6 +10,7 @@ public class jobs
 		var g = new game();
 		g.tap("play_btn");
 		Assert.Contains("button time_mode_btn", g.screen);
+		Assert.Contains("audio Main Camera on, played 1", g.screen);
 		g.run("key escape");
 		Assert.Contains("button play_btn", g.screen);
 		g.taps("play_btn", "compaign_mode_btn");
