@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Share : MonoBehaviour {
 
-	public string subject="A sniper game to try";
+	string subject="A sniper game to try";
 	string link="https://store.example/apps/details?id=com.example.sniper.deathmoto.hunter";
 	
 	public void CallToShare()

@@ -69,7 +69,9 @@ public class jobs
 		g.shoot_biker();
 		string end = g.taps("gun", "gun", "gun", "gun", "gun");
 		Assert.Equal(1, game.count(end, "Leaderboard: score 1 submitted"));
-		g.taps("later_btn", "home_btn");
+		g.tap("later_btn");
+		Assert.Contains("texture game_over_bg", g.screen);
+		g.tap("home_btn");
 		Assert.Contains("Leaderboard: best kills 1", g.tap("leader_board_btn"));
 	}
 
