@@ -94,14 +94,14 @@ namespace UnityEngine
 				if (!invoke.owner.gameObject.destroyed)
 					call(invoke.owner, invoke.method);
 			}
+			coroutines.RemoveAll(c => c.owner.gameObject.destroyed);
 			foreach (var c in coroutines.ToList())
 			{
-				if (c.owner.gameObject.destroyed || (c.routine.Current is AsyncOperation op && !op.isDone))
+				if (c.routine.Current is AsyncOperation op && !op.isDone)
 					continue;
 				if (!c.routine.MoveNext())
 					coroutines.Remove(c);
 			}
-			coroutines.RemoveAll(c => c.owner.gameObject.destroyed);
 			each("OnGUI");
 			destroy_due();
 			// An async load takes one more frame, in which the scene that asked for it still draws.
