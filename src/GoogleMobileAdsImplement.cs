@@ -82,6 +82,8 @@ public class GoogleMobileAdsImplement : MonoBehaviour {
 	private void RequestBanner(){
 		string adUnitId = "ca-app-pub-0000000000000000/0000000001";
 
+		if(bannerView != null)
+			bannerView.Destroy();
 		bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
 		
 		bannerView.AdLoaded += HandleAdLoaded;
@@ -104,6 +106,8 @@ public class GoogleMobileAdsImplement : MonoBehaviour {
 			adUnitId = "ca-app-pub-0000000000000000/0000000002";
 		else
 			adUnitId = "ca-app-pub-0000000000000000/0000000003";
+		if(interstitial != null)
+			interstitial.Destroy();
 		interstitial = new InterstitialAd(adUnitId);
 		
 		interstitial.AdLoaded += HandleInterstitialLoaded;

@@ -53,7 +53,7 @@ public class MouseLook : MonoBehaviour {
         maximumY = 30F;
     }
 	
-	void FixedUpdate ()
+	void Update ()
 	{
         if (is_flag_ignore_limit == false)
         {

@@ -308,7 +308,8 @@ public Texture2D pause_bg;
 						GUI.Label(game_over_textR[2],accuracy.ToString("000") + "%",skin.customStyles[5]);
 						GUI.Label(game_over_textR[3],total_coins.ToString(),skin.customStyles[6]);
 						
-						if(GUI.Button(game_final_btnR[2],string.Empty,next_btn))
+						// Level 10 is the last one, so its passed screen has no next button.
+						if(game_mode_controller.level_no < 10 && GUI.Button(game_final_btnR[2],string.Empty,next_btn))
 						{
 							Camera.main.SendMessage("play_click_sound",SendMessageOptions.DontRequireReceiver);
 							// The same scene is reloaded. The incremented level_no and

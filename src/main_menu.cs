@@ -289,8 +289,8 @@ public class main_menu : MonoBehaviour {
 		
 		 if(GUI.Button(leader_board_btnR,"",leader_board_btn))
 		 {
-			 // ads_obj is only set if a tagged object existed at Start; this call has no null
-			 // check.
+			 // ads_obj is only set if a tagged object existed at Start.
+			 if(ads_obj!=null)
 			 ads_obj.SendMessage("show_leads",SendMessageOptions.DontRequireReceiver);
 		 }
 		
@@ -419,8 +419,7 @@ public void get_playerprefs_value()
 		GUI.DrawTexture(settings_bgR,settings_bg);	
 		if(GUI.Button(soundR,"",sound_btn))
 		{	
-		Camera.main.SendMessage("play_click_sound",SendMessageOptions.DontRequireReceiver);
-			// The click sound is sent once before and once inside each branch.
+			// The click sound is sent once, inside each branch.
 			if(isSoundMute==false)
 			{
 				Camera.main.SendMessage("play_click_sound",SendMessageOptions.DontRequireReceiver);
@@ -443,7 +442,6 @@ public void get_playerprefs_value()
 		
 		if(GUI.Button(music_btnR,"",music_btn))
 		{
-		Camera.main.SendMessage("play_click_sound",SendMessageOptions.DontRequireReceiver);
 			if(isMusicMute==false)
 			{
 				Camera.main.SendMessage("play_click_sound",SendMessageOptions.DontRequireReceiver);

@@ -1,5 +1,6 @@
 // One test a job of shared/JOBS.md, each through the scenes as example/ lays them out and through
 // typed input: taps at the printed rects.
+using UnityEngine;
 using Xunit;
 
 public class jobs
@@ -198,6 +199,24 @@ public class jobs
 	}
 
 	[Fact]
+	public void the_last_level_passed_has_no_next_level()
+	{
+		var g = new game();
+		PlayerPrefs.SetInt("levels_unlocked", 10);
+		g.taps("play_btn", "time_mode_btn", "touch_to_start", "pause_btn", "home_btn", "play_btn", "compaign_mode_btn");
+		g.run("click 1025 525");
+		Assert.Contains("You have to kill 24 Bikers", g.screen);
+		g.tap("touch_to_start");
+		for (int i = 0; i < 24; i++)
+			g.shoot_biker();
+		g.run("wait 90");
+		g.tap("later_btn");
+		Assert.Contains("texture game_success_bg", g.screen);
+		Assert.DoesNotContain("next_btn", g.screen);
+		Assert.Contains("button home_btn", g.screen);
+	}
+
+	[Fact]
 	public void pause_freezes_the_round_and_hides_the_gun_until_resumed()
 	{
 		var g = new game();
@@ -219,11 +238,13 @@ public class jobs
 	public void ads_show_the_banner_in_the_menu_and_interstitials_with_the_start_app_fallback()
 	{
 		var g = new game();
+		Assert.Matches("AdMob: ad ca-app-pub-0000000000000000/000000000[23] destroyed", g.screen);
 		string menu = g.run("wait 1");
 		Assert.Contains("banner ca-app-pub-0000000000000000/0000000001 shown at the Bottom", menu);
 		Assert.Contains("banner ca-app-pub-0000000000000000/0000000001 hidden", g.taps("play_btn", "time_mode_btn"));
 		Assert.Contains("AdMob: interstitial", g.taps("touch_to_start", "pause_btn"));
 		string home = g.tap("home_btn");
+		Assert.Contains("AdMob: ad ca-app-pub-0000000000000000/0000000001 destroyed", home);
 		Assert.Contains("StartApp: interstitial shown", home);
 		Assert.DoesNotContain("AdMob: interstitial", home);
 	}

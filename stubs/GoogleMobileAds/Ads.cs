@@ -1,6 +1,6 @@
 // Stand-in for the AdMob SDK (GoogleMobileAds, GoogleMobileAds.Api) with the members that
 // GoogleMobileAdsImplement calls: an ad loads at once and raises AdLoaded; Show and Hide print
-// what they would show.
+// what they would show, and Destroy what it releases.
 using System;
 using UnityEngine;
 
@@ -50,6 +50,15 @@ namespace GoogleMobileAds.Api
 			loaded = true;
 			if (AdLoaded != null)
 				AdLoaded(this, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// Releases the native ad; its events fire no more.
+		/// </summary>
+		public void Destroy()
+		{
+			loaded = false;
+			Debug.Log("AdMob: ad " + adUnitId + " destroyed");
 		}
 	}
 
