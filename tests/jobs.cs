@@ -204,7 +204,7 @@ public class jobs
 		var g = new game();
 		PlayerPrefs.SetInt("levels_unlocked", 10);
 		g.taps("play_btn", "time_mode_btn", "touch_to_start", "pause_btn", "home_btn", "play_btn", "compaign_mode_btn");
-		g.run("click 1025 525");
+		g.run("click 1025 525"); // level 10, the last button
 		Assert.Contains("You have to kill 24 Bikers", g.screen);
 		g.tap("touch_to_start");
 		for (int i = 0; i < 24; i++)

@@ -53,7 +53,7 @@ namespace GoogleMobileAds.Api
 		}
 
 		/// <summary>
-		/// Releases the native ad; its events fire no more.
+		/// Releases the native ad: it is no longer loaded.
 		/// </summary>
 		public void Destroy()
 		{
