@@ -314,11 +314,8 @@ public Texture2D pause_bg;
 							Camera.main.SendMessage("play_click_sound",SendMessageOptions.DontRequireReceiver);
 							// The same scene is reloaded. The incremented level_no and
 							// level_selected decide which level it sets up.
-							int new_level_no = game_mode_controller.level_no;
-									new_level_no = new_level_no + 1;
-									game_mode_controller.level_no = new_level_no;
-									
-									main_menu.level_selected = new_level_no;
+							game_mode_controller.level_no++;
+							main_menu.level_selected = game_mode_controller.level_no;
 							Application.LoadLevel(Application.loadedLevel);
 						}
 						
@@ -343,7 +340,7 @@ public Texture2D pause_bg;
 		}
 	}
 	
-	public void end_the_game(int status) // -1 for over winner 0  for enemy 1 for player
+	public void end_the_game(int status) // -1 for game over, 0 for level failed, 1 for level passed
 	{
 		// Guards against a second call, so unlocking, ads and the rate prompt happen at most once
 		// per game.
@@ -357,7 +354,7 @@ public Texture2D pause_bg;
 				
 				// calculating score
 				float total_bullets = enemy_killed + bullet_wasted;
-				accuracy = total_bullets > 0 ? (float)enemy_killed/total_bullets : 0;
+				accuracy = total_bullets > 0 ? enemy_killed/total_bullets : 0;
 				check_for_highest_killed();
 				accuracy = accuracy * 100;
 
@@ -379,7 +376,7 @@ public Texture2D pause_bg;
 			}
 			
 			// The rate prompt appears 0.3 s after the end screen.
-			Invoke("check_for_rate_propmt",0.3f);
+			Invoke("check_for_rate_prompt",0.3f);
 
 
 			
@@ -452,7 +449,7 @@ GameObject ads_obj;
 		}
 	}
 
-	public void check_for_rate_propmt()
+	public void check_for_rate_prompt()
 	{
 			// The key is created as 0 on first use, so the prompt shows until something stores a
 			// nonzero value.
