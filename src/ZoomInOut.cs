@@ -49,16 +49,12 @@ public class ZoomInOut : MonoBehaviour {
                 {
                     Gun.IndexZoom++;
                 }
-                else
-                    Gun.IndexZoom = Gun.IndexZoom;
                 break;
 		case ZoomInOut.ButtonType.zoomOut:
                 if (Gun.IndexZoom > 0)
                 {
                     Gun.IndexZoom--;
                 }
-                else
-                    Gun.IndexZoom = Gun.IndexZoom;
                 break;
 		}
 		
