@@ -25,14 +25,14 @@ public class MouseLook : MonoBehaviour {
     public float rotationXtemp = 0F;
     public float rotationYtemp = 0F;
 
-    private bool is_flag_ignore_limit = false;
+    private bool is_start_position_reached = false;
     private float start_x_rot_value;
     private float x_max_limit, x_min_limit;
     private float y_min_limit, y_max_limit;
 
     void Awake()
     {
-        is_flag_ignore_limit = false;
+        is_start_position_reached = false;
         start_x_rot_value = -189;
     }
 
@@ -55,7 +55,7 @@ public class MouseLook : MonoBehaviour {
 	
 	void Update ()
 	{
-        if (is_flag_ignore_limit == false)
+        if (is_start_position_reached == false)
         {
             // First go to start position
             rotationXtemp = Mathf.MoveTowards(rotationXtemp, start_x_rot_value, 300 * Time.deltaTime);
@@ -74,7 +74,7 @@ public class MouseLook : MonoBehaviour {
             // swing.
             if (rotationXtemp == start_x_rot_value)
             {
-                is_flag_ignore_limit = true;
+                is_start_position_reached = true;
 
                 minimumX = x_min_limit;
                 maximumX = x_max_limit;
@@ -114,8 +114,8 @@ public class MouseLook : MonoBehaviour {
                 noisedeltaX += ((Mathf.Cos(Time.time) * Random.Range(-10, 10) / 5.0f) * noiseX - noisedeltaX) / 100 * Time.timeScale;
                 noisedeltaY += ((Mathf.Sin(Time.time) * Random.Range(-10, 10) / 5.0f) * noiseY - noisedeltaY) / 100 * Time.timeScale;
 
-                rotationXtemp += Input.GetTouch(0).deltaPosition.x * sensitivityX * 1.0f + noisedeltaX;
-                rotationYtemp += Input.GetTouch(0).deltaPosition.y * sensitivityY * 1.0f + noisedeltaY;
+                rotationXtemp += Input.GetTouch(0).deltaPosition.x * sensitivityX + noisedeltaX;
+                rotationYtemp += Input.GetTouch(0).deltaPosition.y * sensitivityY + noisedeltaY;
 
                 rotationX += (rotationXtemp - rotationX) / 3 * Time.timeScale;
                 rotationY += (rotationYtemp - rotationY) / 3 * Time.timeScale;
