@@ -90,10 +90,10 @@ public class game_mode_controller : MonoBehaviour {
 		
 			if(level_no==-1)
 			{
-				GUI.Label(level_start_des_R,level_start_des[11].ToString(),label_style);	
+				GUI.Label(level_start_des_R,level_start_des[11],label_style);	
 			
 			}else{
-				GUI.Label(level_start_des_R,level_start_des[level_no].ToString(),label_style);
+				GUI.Label(level_start_des_R,level_start_des[level_no],label_style);
 			}
 		
 		
