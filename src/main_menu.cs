@@ -471,9 +471,9 @@ public void get_playerprefs_value()
 	{
 	        // Pushes the new mute flags to every AudioPause in the scene; instances created later
 	        // read them in Awake and Start.
-	        AudioPause[] lit=(AudioPause[])GameObject.FindObjectsOfType(typeof(AudioPause));
+	        AudioPause[] audio_pauses=(AudioPause[])GameObject.FindObjectsOfType(typeof(AudioPause));
 			
-				foreach(AudioPause element in lit)
+				foreach(AudioPause element in audio_pauses)
 				{
 				  element.change_in_audio_settings();
 				}
